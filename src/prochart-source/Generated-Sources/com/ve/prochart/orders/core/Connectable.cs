@@ -1,0 +1,9 @@
+using net.awt;
+
+namespace obmelor.client.app.charting.prochart.orders.core
+{
+    public interface Connectable
+    {
+        Point GetConnectionPoint();
+    }
+}
