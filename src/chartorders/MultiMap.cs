@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ILOG.J2CsMapping.Collections;
 
 namespace obmelor.client.app.charting.prochart.orders.core
 {

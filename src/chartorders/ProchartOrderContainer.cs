@@ -9,7 +9,6 @@ using net.awt;
 using net.awt.events;
 using ILOG.J2CsMapping.Collections.Generics;
 using Utilities;
-using net.swing;
 using ILOG.J2CsMapping.Util;
 
 namespace obmelor.client.app.charting.prochart.orders.core

@@ -29,7 +29,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
         {
 			m_primaryRateLine = new RateLine(GetOrderColor, GetOrderColor);
 			m_orderMarker = new OrderMarker(GetOrderColor, GetOrderColor);
-			var labelPosition = GetPriceSide() == OrderInfo_Constants.BuySell.BUY ? RateLineLabel.RelativeToRateLine.BELOW : RateLineLabel.RelativeToRateLine.ABOVE;
+			var labelPosition = GetBuySell() == OrderInfo_Constants.BuySell.BUY ? RateLineLabel.RelativeToRateLine.BELOW : RateLineLabel.RelativeToRateLine.ABOVE;
 			m_rateLabel = new RateLineLabel(GetOrderColor, GetOrderColor, GetPrimaryRateLine(), labelPosition, orderContainer.backgroundColor);
 			m_primaryRateElements = new GraphicalOrderElementGroup();
 			m_primaryRateElements.Add(m_primaryRateLine);

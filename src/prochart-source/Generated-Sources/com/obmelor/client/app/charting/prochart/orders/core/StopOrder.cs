@@ -18,7 +18,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
             {
 				throw new RuntimeException("Execution request is not a stop order");
 			}
-			GetPrimaryRateLineLabel().SetRateLinePosition(GetPriceSide() == OrderInfo_Constants.BuySell.BUY ? RateLineLabel.RelativeToRateLine.ABOVE : RateLineLabel.RelativeToRateLine.BELOW);
+			GetPrimaryRateLineLabel().SetRateLinePosition(GetBuySell() == OrderInfo_Constants.BuySell.BUY ? RateLineLabel.RelativeToRateLine.ABOVE : RateLineLabel.RelativeToRateLine.BELOW);
             _currentPrice = bo.StopPrice;
 		}
 
