@@ -598,7 +598,6 @@ namespace obmelor.client.app.charting.prochart.orders.core
                 {
                     RequestProchartRedraw();
                 }
-                return MouseActionProcessor_Constants.MOVE;
             }
             return MouseActionProcessor_Constants.MOVE;
         }
@@ -674,7 +673,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
         }
         public string GetDescription()
         {
-            return "m_description";
+            return m_description;
         }
 
         private void layoutOrders()

@@ -30,6 +30,8 @@ namespace com.ve.prochart
         private readonly List<MouseListener> m_mouseListeners = new List<MouseListener>();
         private readonly List<MouseActionProcessor> m_toolActions = new List<MouseActionProcessor>();
         private readonly ToolTip m_toolTip = new ToolTip();
+        private string m_shownDescription = string.Empty;
+        private System.Drawing.Point m_pressLocation;
 
         public ChartPanel(double lowPrice, double highPrice)
         {
@@ -37,9 +39,9 @@ namespace com.ve.prochart
             m_highPrice = highPrice;
             innerChart = new InnerChart(this);
             netControl.Paint += (sender, e) => Paint(e.Graphics);
-            netControl.MouseDown += (sender, e) => MousePressed(ToMouseEvent(e));
+            netControl.MouseDown += (sender, e) => MousePressed(ToMouseEvent(e), e.Location);
             netControl.MouseUp += (sender, e) => MouseReleased(ToMouseEvent(e));
-            netControl.MouseClick += (sender, e) => MouseClicked(ToMouseEvent(e));
+            netControl.MouseClick += (sender, e) => MouseClicked(ToMouseEvent(e), e.Location);
             netControl.MouseMove += (sender, e) => MouseMoved(ToMouseEvent(e), e.Button != MouseButtons.None);
         }
 
@@ -85,8 +87,9 @@ namespace com.ve.prochart
             return new MouseEvent(e.X, e.Y, e.Button == MouseButtons.Right);
         }
 
-        private void MousePressed(MouseEvent e)
+        private void MousePressed(MouseEvent e, System.Drawing.Point location)
         {
+            m_pressLocation = location;
             foreach (MouseListener listener in m_mouseListeners.ToArray())
             {
                 listener.MousePressed(e);
@@ -109,8 +112,13 @@ namespace com.ve.prochart
             }
         }
 
-        private void MouseClicked(MouseEvent e)
+        // as in AWT, a press and release that moved between them is no click
+        private void MouseClicked(MouseEvent e, System.Drawing.Point location)
         {
+            if (location != m_pressLocation)
+            {
+                return;
+            }
             foreach (MouseActionProcessor toolAction in m_toolActions.ToArray())
             {
                 toolAction.ProcessMouseClick(e);
@@ -140,9 +148,17 @@ namespace com.ve.prochart
                     break;
                 }
             }
-            if (m_toolTip.GetToolTip(netControl) != description)
+            if (description != m_shownDescription)
             {
-                m_toolTip.SetToolTip(netControl, description);
+                m_shownDescription = description;
+                if (description.Length == 0)
+                {
+                    m_toolTip.Hide(netControl);
+                }
+                else
+                {
+                    m_toolTip.Show(description, netControl, e.GetX() + 16, e.GetY() + 16);
+                }
             }
         }
 
