@@ -72,6 +72,17 @@ namespace ProchartOrders.Tests
                 Assert.False(lower.GetPrimaryRateLineLabel().IsVisible());
                 Assert.True(upper.GetPrimaryRateLineLabel().IsVisible());
                 Assert.True(apart.GetPrimaryRateLineLabel().IsVisible());
+
+                // the crowded orders alone, then the one left after a removal
+                chart.Container.RemoveOrder(apart);
+                chart.MoveTo(200, TestChart.Y(1.105));
+                chart.Draw().Dispose();
+                Assert.True(lower.GetPrimaryRateLineLabel().IsVisible());
+                Assert.False(upper.GetPrimaryRateLineLabel().IsVisible());
+                chart.Container.RemoveOrder(lower);
+                chart.MoveTo(200, 10);
+                chart.Draw().Dispose();
+                Assert.True(upper.GetPrimaryRateLineLabel().IsVisible());
             }
         }
 

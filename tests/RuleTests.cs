@@ -88,7 +88,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void StopLimitOrderWhoseLinesCrowdNeitherExpandsNorIsFound()
+        public void StopLimitOrderWhoseLinesCrowdDoesNotExpandButIsFoundOnItsStopLine()
         {
             using (var chart = new TestChart())
             {
@@ -99,7 +99,7 @@ namespace ProchartOrders.Tests
                 chart.MoveTo(200, TestChart.Y(1.11));
                 Assert.False(crowded.AllowExpandedView());
                 Assert.False(crowded.IsExpanded());
-                Assert.Null(chart.Container.GetOrderAtPoint(new Point(200, TestChart.Y(1.11))));
+                Assert.Same(crowded, chart.Container.GetOrderAtPoint(new Point(200, TestChart.Y(1.11))));
                 Assert.True(samePrice.AllowExpandedView());
             }
         }

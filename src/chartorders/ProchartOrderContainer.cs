@@ -186,7 +186,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
                     {
                         int i = 0;
                         // loop through orders list and mark visibility
-                        if (index != 0)
+                        if (temp.Count != 0)
                         {
                             for (i = 0; i <= index; i++)
                             {

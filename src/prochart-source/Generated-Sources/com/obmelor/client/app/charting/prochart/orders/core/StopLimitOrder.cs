@@ -71,7 +71,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 
         public override bool Contains(Point p)
         {
-			return AllowExpandedView() && (ContainsImpl(p) || base.Contains(p));
+			return (AllowExpandedView() && ContainsImpl(p)) || base.Contains(p);
 		}
 		
 		public bool ContainsImpl(Point p){
