@@ -61,10 +61,10 @@ namespace obmelor.client.app.charting.prochart.orders.core
         }
         public static Polygon DetermineLinePolygon(Point lineStart, Point lineEnd, float lineWidth)
         {
-            int x0 = (int)lineStart.x;
-            int y0 = (int)lineStart.y;
-            int x1 = (int)lineEnd.x;
-            int y1 = (int)lineEnd.y;
+            int x0 = lineStart.x;
+            int y0 = lineStart.y;
+            int x1 = lineEnd.x;
+            int y1 = lineEnd.y;
             int dx = x1 - x0;
             int dy = y1 - y0;
             double k = Math.Sqrt(dx * dx + dy * dy);
@@ -91,8 +91,8 @@ namespace obmelor.client.app.charting.prochart.orders.core
         {
             double rSquared = Math.Pow((double)diameter / 2, 2);
             //left side of the quation
-            double xSquared = Math.Pow((double)p.x-dotCenter.x, 2);
-            double ySquared = Math.Pow((double)p.y-dotCenter.y, 2);
+            double xSquared = Math.Pow(p.x-dotCenter.x, 2);
+            double ySquared = Math.Pow(p.y-dotCenter.y, 2);
             if (xSquared + ySquared <= rSquared)
             {
                 return true;

@@ -167,20 +167,20 @@ namespace obmelor.client.app.charting.prochart.orders.core
                             if (obmelor.util.MathUtil.DifferenceMagntude(prevY, currY) < threshold)
                             {
                                 //overlap detected
-                                tiersToOrder.Put((int)index, order);
+                                tiersToOrder.Put(index, order);
                             }
                             else
                             {
                                 //no overlap, increment tier
                                 index++;
-                                tiersToOrder.Put((int)index, order);
+                                tiersToOrder.Put(index, order);
                             }
                             prevOrder = order;
                         }
                         else
                         {
                             prevOrder = order;
-                            tiersToOrder.Put((int)index, order);
+                            tiersToOrder.Put(index, order);
                         }
                     }
                     {

@@ -106,20 +106,18 @@ namespace obmelor.client.app.charting.prochart.orders.core
         public override void UpdateOrderCoordinates()
         {
 			var t = GetTransform();
-			double price = System.Convert.ToDouble(GetPrimaryRate());
+			double price = GetPrimaryRate();
 			Point primaryRatePoint = t.Point(0, price);
-			
-			var primaryPoint = primaryRatePoint;
 			
 			//We want flipped coordinates so we need to grab the height and subtract.
 			var chartHeight = GetChartHeight();
 			
-			int orderMarkerPointX = primaryPoint.x;
+			int orderMarkerPointX = primaryRatePoint.x;
 			if(GetOrderMarkerRightEdgeOffset() != int.MinValue){
 				//Working from the RHS, draw leftwards!
 				orderMarkerPointX = GetRightEdge().x - GetOrderMarkerRightEdgeOffset();
 			}
-			int orderMarkerPointY = chartHeight - primaryPoint.y;
+			int orderMarkerPointY = chartHeight - primaryRatePoint.y;
 			Point orderMarkerPoint = new Point(orderMarkerPointX, orderMarkerPointY);
 			
 			m_orderMarker.SetCenter(orderMarkerPoint);

@@ -156,9 +156,9 @@ namespace obmelor.client.app.charting.prochart.orders.core
 			Point p = null;
 			if (GetOrderType() == OrderInfo_Constants.OrderType.TRAILING_STOP_LIMIT) {
 				double rate = GetTrailingStopLimitRate();
-				p = t.Point(0, System.Convert.ToDouble(rate));
+				p = t.Point(0, rate);
 			}else {
-				p = t.Point(0, System.Convert.ToDouble(GetLimitRate()));
+				p = t.Point(0, GetLimitRate());
 			}
 			p.x = GetConnectionPoint().x;
             
