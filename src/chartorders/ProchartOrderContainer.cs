@@ -145,9 +145,9 @@ namespace obmelor.client.app.charting.prochart.orders.core
                 {
                     foreach (RateLineLabel label in order.GetRateLabels())
                     {
-                        if (label.getPreferredSize().height > threshold - 2)
+                        if (label.getPreferredSize().height > threshold - RateLineLabel.DEFAULT_RATELINE_OFFSET)
                         {
-                            threshold = label.getPreferredSize().height + 2;
+                            threshold = label.getPreferredSize().height + RateLineLabel.DEFAULT_RATELINE_OFFSET;
                         }
                     }
                 }

@@ -23,7 +23,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		{
 			g.SetColor(GetColor());
 			float[] dotted = new float[] { 0.25f };
-			obmelor.client.app.charting.prochart.orders.core.ProChartOrderDrawUtils.DrawLine(m_p1, m_p2, new net.awt.BasicStroke(3.0f, 0, 1, 0, dotted, 0), g);
+			obmelor.client.app.charting.prochart.orders.core.ProChartOrderDrawUtils.DrawLine(m_p1, m_p2, new net.awt.BasicStroke(3.0f, net.awt.BasicStroke.CAP_BUTT, net.awt.BasicStroke.JOIN_ROUND, 0, dotted, 0), g);
 		}
 		public void SetPoint1(net.awt.Point p)
 		{

@@ -122,7 +122,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 			if (buyingRate == sellingRate) {
 				return true;
 			}
-			return MathUtil.DifferenceMagntude(buyingRate, sellingRate) > (m_limitRateLabel.getPreferredSize().height + 2);
+			return MathUtil.DifferenceMagntude(buyingRate, sellingRate) > (m_limitRateLabel.getPreferredSize().height + RateLineLabel.DEFAULT_RATELINE_OFFSET);
 		}
 		
 		bool m_isExpandedByUser;
