@@ -137,8 +137,8 @@ namespace obmelor.client.app.charting.prochart.orders.core
         {
             try
             {
-                IList<AbstractOrder> temp = new List<AbstractOrder>(m_containedOrders);
-                Collections.Sort(temp, m_primaryRateLineOrderComparator);
+                IList<AbstractOrder> sortedOrders = new List<AbstractOrder>(m_containedOrders);
+                Collections.Sort(sortedOrders, m_primaryRateLineOrderComparator);
                 //compute threshold of overlap
                 double threshold = 0;
                 foreach (AbstractOrder order in m_containedOrders)
@@ -156,7 +156,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
                 {
                     int index = 0;
                     AbstractOrder prevOrder = null;
-                    foreach (AbstractOrder order in temp)
+                    foreach (AbstractOrder order in sortedOrders)
                     {
                         // process if not the first order in the list
                         if (prevOrder != null)
@@ -186,7 +186,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
                     {
                         int i = 0;
                         // loop through orders list and mark visibility
-                        if (temp.Count != 0)
+                        if (sortedOrders.Count != 0)
                         {
                             for (i = 0; i <= index; i++)
                             {

@@ -11,7 +11,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		public abstract void UpdateHighlights();
 		private double _price;
 		private double _limitRate;
-		private obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell _s;
+		private obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell _buySell;
 		public abstract ILOG.J2CsMapping.Collections.Generics.ISet<obmelor.client.app.charting.prochart.orders.core.RateLineLabel> GetRateLabels();
 		public abstract obmelor.client.app.charting.prochart.orders.core.RateLine GetPrimaryRateLine();
 		public abstract obmelor.client.app.charting.prochart.orders.core.RateLineLabel GetPrimaryRateLineLabel();
@@ -38,9 +38,9 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		private readonly obmelor.client.app.charting.prochart.orders.core.ProchartOrderContainer m_orderContainer;
 		private net.awt.Color _orderColor;
 		private Utilities.BaseOrderType _bo;
-		public AbstractOrder(obmelor.client.app.charting.prochart.orders.core.ProchartOrderContainer orderContainer, Utilities.BaseOrderType bo, double price, obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell s, long when)
+		public AbstractOrder(obmelor.client.app.charting.prochart.orders.core.ProchartOrderContainer orderContainer, Utilities.BaseOrderType bo, double price, obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell buySell, long when)
 		{
-			if (s == obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell.BUY)
+			if (buySell == obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell.BUY)
 			{
 				_orderColor = orderContainer.primaryBuyRateLineColor;
 			}
@@ -50,7 +50,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 			}
 			m_orderContainer = orderContainer;
 			_price = price;
-			_s = s;
+			_buySell = buySell;
 			_bo = bo;
 		}
 		public virtual bool IsAlgorithm()
@@ -77,9 +77,9 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		{
 			return m_hasFocus;
 		}
-		protected internal void SetHasFocus(bool isHighlighted)
+		protected internal void SetHasFocus(bool hasFocus)
 		{
-			m_hasFocus = isHighlighted;
+			m_hasFocus = hasFocus;
 		}
 		public com.ve.prochart.chart.GeometryTransform GetTransform()
 		{
@@ -154,11 +154,11 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		}
 		internal obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell GetBuySell()
 		{
-			return _s;
+			return _buySell;
 		}
 		internal string GetBuySellAsString()
 		{
-			if (_s == obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell.BUY)
+			if (_buySell == obmelor.client.app.charting.prochart.orders.core.OrderInfo_Constants.BuySell.BUY)
 			{
 				return Utilities.My.Resources.Resources.buy;
 			}

@@ -19,7 +19,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		private RelativeToRateLine m_positionRelativeToRateLine;
 		private int m_x;
 		private RateLine m_rateLine;
-		private static FontMetrics m_fontRenderContext = new FontMetrics(null);
+		private static FontMetrics m_fontMetrics = new FontMetrics(null);
 		
 		public RelativeToRateLine getOpposite(RelativeToRateLine val) {
 	    	switch(val){

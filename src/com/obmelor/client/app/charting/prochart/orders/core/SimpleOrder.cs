@@ -25,7 +25,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 
 		readonly int m_rightEdgeOffSet = int.MinValue;
 
-        public SimpleOrder(ProchartOrderContainer orderContainer, BaseOrderType bo, double price, OrderInfo_Constants.BuySell s, long when) : base(orderContainer, bo, price, s, when)
+        public SimpleOrder(ProchartOrderContainer orderContainer, BaseOrderType bo, double price, OrderInfo_Constants.BuySell buySell, long when) : base(orderContainer, bo, price, buySell, when)
         {
 			m_primaryRateLine = new RateLine(GetOrderColor, GetOrderColor);
 			m_orderMarker = new OrderMarker(GetOrderColor, GetOrderColor);

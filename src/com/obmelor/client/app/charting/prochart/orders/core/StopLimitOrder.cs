@@ -24,7 +24,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
         private bool _stopHover = false;
         private double _limitPrice = 0d;
 
-        public StopLimitOrder(ProchartOrderContainer orderContainer, BaseOrderType bo, double price, OrderInfo_Constants.BuySell s, long when) : base(orderContainer, bo, price, s, when)
+        public StopLimitOrder(ProchartOrderContainer orderContainer, BaseOrderType bo, double price, OrderInfo_Constants.BuySell buySell, long when) : base(orderContainer, bo, price, buySell, when)
         {
 			if (GetOrderType() != OrderInfo_Constants.OrderType.STOP_LIMIT
                 && GetOrderType() != OrderInfo_Constants.OrderType.TRAILING_STOP_LIMIT)
@@ -117,12 +117,12 @@ namespace obmelor.client.app.charting.prochart.orders.core
 		}
 
 		public virtual bool AllowExpandedView(){
-			int buyingRate = GetPrimaryRateLine().GetY();
-			int sellingRate = m_limitRateLine.GetY();
-			if (buyingRate == sellingRate) {
+			int primaryRateLineY = GetPrimaryRateLine().GetY();
+			int limitRateLineY = m_limitRateLine.GetY();
+			if (primaryRateLineY == limitRateLineY) {
 				return true;
 			}
-			return MathUtil.DifferenceMagntude(buyingRate, sellingRate) > (m_limitRateLabel.getPreferredSize().height + RateLineLabel.DEFAULT_RATELINE_OFFSET);
+			return MathUtil.DifferenceMagntude(primaryRateLineY, limitRateLineY) > (m_limitRateLabel.getPreferredSize().height + RateLineLabel.DEFAULT_RATELINE_OFFSET);
 		}
 		
 		bool m_isExpandedByUser;

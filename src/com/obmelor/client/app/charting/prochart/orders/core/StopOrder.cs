@@ -9,7 +9,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
 {
 	public class StopOrder : SimpleOrder
 	{
-        public StopOrder(ProchartOrderContainer orderContainer, BaseOrderType bo, double price, OrderInfo_Constants.BuySell s, long when) : base(orderContainer, bo, price, s, when)
+        public StopOrder(ProchartOrderContainer orderContainer, BaseOrderType bo, double price, OrderInfo_Constants.BuySell buySell, long when) : base(orderContainer, bo, price, buySell, when)
         {
 			if (GetOrderType() != OrderInfo_Constants.OrderType.STOP_LOSS
                 && GetOrderType() != OrderInfo_Constants.OrderType.STOP_LIMIT
