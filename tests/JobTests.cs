@@ -18,7 +18,7 @@ namespace ProchartOrders.Tests
     public class JobTests
     {
         [Fact]
-        public void J1_LimitOrderIsDrawnOnItsPriceLineWithItsLabel()
+        public void LimitOrderIsDrawnOnItsPriceLineWithItsLabel()
         {
             using (var chart = new TestChart())
             {
@@ -36,7 +36,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void J2_HoverHighlightsTheOrderSetsTheResizeCursorAndShowsItsDescription()
+        public void HoverHighlightsTheOrderSetsTheResizeCursorAndShowsItsDescription()
         {
             using (var chart = new TestChart())
             {
@@ -53,7 +53,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void J3_AmongCrowdedOrdersOnlyTheHoveredOnesLabelShows()
+        public void AmongCrowdedOrdersOnlyTheHoveredOnesLabelShows()
         {
             using (var chart = new TestChart())
             {
@@ -87,7 +87,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void J4_ClickingOrRightClickingAnOrderOpensTheCancelModifyMenu()
+        public void ClickingOrRightClickingAnOrderOpensTheCancelModifyMenu()
         {
             using (var chart = new TestChart())
             {
@@ -112,7 +112,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void J5_DraggingALimitOrderSendsItsNewPriceRounded()
+        public void DraggingALimitOrderSendsItsNewPriceRounded()
         {
             using (var chart = new TestChart())
             {
@@ -130,7 +130,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void J6_OrdersAreAddedFoundAndRemovedAndClickHandlersToldOfRightClicks()
+        public void OrdersAreAddedFoundAndRemovedAndClickHandlersToldOfRightClicks()
         {
             using (var chart = new TestChart())
             {
@@ -159,7 +159,7 @@ namespace ProchartOrders.Tests
         }
 
         [Fact]
-        public void J7_HelpersDarkenRoundAndHitTest()
+        public void HelpersDarkenRoundAndHitTest()
         {
             net.awt.Color dark = ColorUtil.Darken(new net.awt.Color(200, 100, 50), 0.5);
             Assert.Equal(new[] { 100, 50, 25 }, new[] { dark.GetRed(), dark.GetGreen(), dark.GetBlue() });
