@@ -105,6 +105,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
                 var font = new System.Drawing.Font(m_font.GetFamily(),m_font.GetSize());
                 lastText = GetText();
                 preferredSize = new Dimension(System.Windows.Forms.TextRenderer.MeasureText(GetText(), font));
+                font.Dispose();
             }
             return preferredSize;
 		}
