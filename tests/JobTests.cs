@@ -91,7 +91,7 @@ namespace ProchartOrders.Tests
         {
             using (var chart = new TestChart())
             {
-                chart.AddLimit(BuySell.BUY, 1.095);
+                SimpleOrder earlier = chart.AddLimit(BuySell.BUY, 1.095);
                 SimpleOrder order = chart.AddLimit(BuySell.SELL, 1.105);
                 chart.Draw().Dispose();
                 ContextMenuStrip menu = chart.Container._cmsCancelOrder;
@@ -100,6 +100,8 @@ namespace ProchartOrders.Tests
                 Assert.True(menu.Visible);
                 menu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Cancel order").PerformClick();
 
+                menu.Close();
+                earlier.SetDirty(true); // an order before it still awaits its redraw
                 new ProchartOrderContainer.OrderMouseListener(chart.Container).MousePressed(new MouseEvent(200, TestChart.Y(1.105), true));
                 Assert.True(menu.Visible);
                 menu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Modify order").PerformClick();

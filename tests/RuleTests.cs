@@ -206,5 +206,20 @@ namespace ProchartOrders.Tests
             Assert.True(ProChartOrderDrawUtils.IsPointWithinCircle(new Point(10, 10), 8, new Point(14, 10)));
             Assert.False(ProChartOrderDrawUtils.IsPointWithinCircle(new Point(10, 10), 8, new Point(13, 13)));
         }
+
+        [Fact]
+        public void FudgingADateToFakeGmtTakesOffTheLocalOffset()
+        {
+            DateTime date = new DateTime(2026, 3, 2, 12, 0, 0);
+            Assert.Equal(new DateTime(2026, 3, 2, 10, 0, 0), ProchartOrderContainer.fudgeDateToFakeGMT(date, new TwoHoursEastZone()));
+        }
+
+        private class TwoHoursEastZone : TimeZone
+        {
+            public override string StandardName { get { return "UTC+2"; } }
+            public override string DaylightName { get { return "UTC+2"; } }
+            public override System.Globalization.DaylightTime GetDaylightChanges(int year) { return null; }
+            public override TimeSpan GetUtcOffset(DateTime time) { return TimeSpan.FromHours(2); }
+        }
     }
 }

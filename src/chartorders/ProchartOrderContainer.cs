@@ -391,7 +391,6 @@ namespace obmelor.client.app.charting.prochart.orders.core
                     if (order.IsRedrawRequired())
                     {
                         _outer.RequestProchartRedraw();
-                        return;
                     }
                 }
             }
@@ -553,7 +552,7 @@ namespace obmelor.client.app.charting.prochart.orders.core
             {
                 localTimeZone = TimeZone.CurrentTimeZone;
             }
-            localTimeZone.GetUtcOffset(date);
+            date -= localTimeZone.GetUtcOffset(date);
             return date;
         }
 
